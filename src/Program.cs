@@ -1,0 +1,11 @@
+namespace BouncyCatIsBouncy {
+    static class Program {
+
+        static void Main(string[] args) {
+            // Run blocks until the game exits; using then disposes it.
+            using (var game = new BaseGame())
+                game.Run();
+        }
+
+    }
+}
