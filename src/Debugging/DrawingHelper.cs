@@ -7,20 +7,20 @@ namespace BouncyCatIsBouncy.Debugging {
         public static Texture2D CreateLineTexture (GraphicsDevice graphicss, int lineThickness, Color color) {
             // The texture is two pixels wide with one transparent row at the top and bottom, so
             // lineThickness opaque rows sit between them.
-            Texture2D lineTexture = new Texture2D (graphicss, 2/*Always 2*/, lineThickness + 2, 1, TextureUsage.None, SurfaceFormat.Color);
+            Texture2D lineTexture = new Texture2D (graphicss, 2/*Always 2*/, lineThickness + 2, false, SurfaceFormat.Color);
             // Two columns times the height: a thickness of 3 gives 10 pixels.
             int length = 2 * (lineThickness + 2);
 
             Color[] pixelData = new Color[length];
-            pixelData[0] = Color.TransparentWhite;
-            pixelData[1] = Color.TransparentWhite;
+            pixelData[0] = Color.Transparent;
+            pixelData[1] = Color.Transparent;
 
             // Indexes 2 through length minus 3 skip the two transparent pixels at each end.
             for (int i = 2; i < length - 2; i++)
                 pixelData[i] = color;
 
-            pixelData[length - 2] = Color.TransparentWhite;
-            pixelData[length - 1] = Color.TransparentWhite;
+            pixelData[length - 2] = Color.Transparent;
+            pixelData[length - 1] = Color.Transparent;
 
             lineTexture.SetData<Color> (pixelData);
 
@@ -32,7 +32,7 @@ namespace BouncyCatIsBouncy.Debugging {
         /// ring, transparent inside.
         /// </summary>
         public static Texture2D CreateCircleTexture (GraphicsDevice graphics, int radius, int borderWidth, Color borderColor) {
-            Color noColor = Color.TransparentWhite;
+            Color noColor = Color.Transparent;
 
             int yPos = -1; // Is -1 because it gets increased when the pixel is inside the circle
 
@@ -40,7 +40,7 @@ namespace BouncyCatIsBouncy.Debugging {
 
             Vector2 circleCenter = new Vector2 (radius);
 
-            Texture2D circle = new Texture2D (graphics, diameter, diameter, 1, TextureUsage.None, SurfaceFormat.Color);
+            Texture2D circle = new Texture2D (graphics, diameter, diameter, false, SurfaceFormat.Color);
             Color[] circleData = new Color[diameter * diameter];
 
             for (int i = 0; i < circleData.Length; i++) {
@@ -56,7 +56,7 @@ namespace BouncyCatIsBouncy.Debugging {
                 float magni = dist.Length ();
 
                 if (magni > radius) {
-                    circleData[i] = Color.TransparentBlack;
+                    circleData[i] = Color.Transparent;
                 } else if (magni >= radius - borderWidth) {
                     circleData[i] = borderColor;
                 } else {

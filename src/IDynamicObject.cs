@@ -1,0 +1,9 @@
+namespace BouncyCatIsBouncy
+{
+    /// <summary>
+    /// An object the ObjectManager loads, updates and draws.
+    /// </summary>
+    interface IDynamicObject : IUpdateable, IDrawable, ILoadableContent
+    {
+    }
+}
