@@ -22,9 +22,14 @@ namespace BouncyCatIsBouncy {
         IMenu m_currentMenu;
         AudioBank m_musicBank;
         List<AudioBank> m_audioBanks = new List<AudioBank> ();
+        /// <summary>
+        /// Set by --editor among the program's arguments: each cat game then runs the level editor.
+        /// </summary>
+        bool m_editor;
 
 
-        public BaseGame () {
+        public BaseGame (string[] args) {
+            m_editor = Array.IndexOf (args, "--editor") >= 0;
             m_graphics = new GraphicsDeviceManager (this);
 
             IsMouseVisible = true;
@@ -89,7 +94,7 @@ namespace BouncyCatIsBouncy {
         }
 
         void StartCatGame () {
-            m_catGame = new CatGame (Content, m_spriteBatch, m_input, m_musicBank);
+            m_catGame = new CatGame (Content, m_spriteBatch, m_input, m_musicBank, m_editor);
         }
 
         void MainMenu () {

@@ -20,6 +20,7 @@ namespace BouncyCatIsBouncy {
         ObjectManager m_manager;
         ContentManager m_content;
         Level m_currentLevel;
+        Editor m_editor;
 
         AudioBank m_music;
         float m_resetWait = RESET_WAIT_TIME;
@@ -32,11 +33,16 @@ namespace BouncyCatIsBouncy {
         int m_levelIndex;
         bool m_resetting;
 
-        public CatGame (ContentManager content, SpriteBatch batch, Input<Activity> input, AudioBank music) {
+        public CatGame (ContentManager content, SpriteBatch batch, Input<Activity> input, AudioBank music, bool editor) {
             m_content = content;
             m_batch = batch;
             m_input = input;
             m_music = music;
+
+            // One editor for the whole game, so its shapes outlive level loads.
+            if (editor) {
+                m_editor = new Editor (m_physics, m_batch, m_input);
+            }
 
             Load ();
         }
@@ -62,6 +68,11 @@ namespace BouncyCatIsBouncy {
             }
 
             m_currentLevel.OnLose += () => m_resetting = true;
+
+            // The physics was cleared above, so the editor's shapes go back in.
+            if (m_editor != null) {
+                m_editor.SyncWithSimulator ();
+            }
         }
 
         public void Update (float dt) {
@@ -73,6 +84,10 @@ namespace BouncyCatIsBouncy {
                 // Step back so Load reloads the current level rather than the next one.
                 m_levelIndex--;
                 Load ();
+            }
+
+            if (m_editor != null) {
+                m_editor.Update (dt);
             }
 
             if (m_resetting) {
@@ -99,6 +114,10 @@ namespace BouncyCatIsBouncy {
             }
 
             m_manager.Draw ();
+
+            if (m_editor != null) {
+                m_editor.Draw ();
+            }
         }
     }
 }

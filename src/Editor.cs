@@ -7,6 +7,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate;
 using SerializedData;
+using BouncyCatIsBouncy.Debugging;
 
 namespace BouncyCatIsBouncy
 {
@@ -412,6 +413,18 @@ namespace BouncyCatIsBouncy
             // At most one simulator rebuild per frame, however many edits set the flag.
             if (m_needsSync)
                 SyncWithSimulator();
+        }
+
+        /// <summary>
+        /// Outlines every shape; the renderers are DEBUG-only, so a release build draws nothing.
+        /// </summary>
+        public void Draw()
+        {
+            foreach (OBB obb in m_obbs)
+                OBBRenderer.Draw(m_batch, obb);
+
+            foreach (RadialBB rbb in m_rbbs)
+                RadialBBRenderer.Draw(m_batch, rbb);
         }
 
         private bool HasSelected()

@@ -3,7 +3,7 @@ namespace BouncyCatIsBouncy {
 
         static void Main(string[] args) {
             // Run blocks until the game exits; using then disposes it.
-            using (var game = new BaseGame())
+            using (var game = new BaseGame(args))
                 game.Run();
         }
 

@@ -31,9 +31,11 @@ namespace BouncyCatIsBouncy.Tests
         /// </summary>
         static List<GameDriver> s_finished = new List<GameDriver>();
 
-        public static GameDriver Play(Func<GameDriver, IEnumerable<IEnumerable<int>>> script)
+        GameDriver(string[] args) : base(args) { }
+
+        public static GameDriver Play(Func<GameDriver, IEnumerable<IEnumerable<int>>> script, params string[] args)
         {
-            var game = new GameDriver();
+            var game = new GameDriver(args);
             s_finished.Add(game);
             game.m_script = script(game).SelectMany(step => step).GetEnumerator();
             game.Run();
@@ -88,20 +90,24 @@ namespace BouncyCatIsBouncy.Tests
             return Math.Max(Math.Max(Math.Abs(diff.X), Math.Abs(diff.Y)), Math.Abs(diff.Z)) < 0.02f;
         }
 
-        /// <summary>Reads (x, y) until Shows gives the wanted answer, failing after some seconds.</summary>
-        public IEnumerable<int> Await(string texture, int x, int y, bool shows = true, int seconds = 10)
+        /// <summary>
+        /// Reads (x, y) at each draw until Shows gives the wanted answer, failing after some
+        /// seconds; with hold, it must give that answer at every draw for those seconds instead.
+        /// </summary>
+        public IEnumerable<int> Await(string texture, int x, int y, bool shows = true, int seconds = 10, bool hold = false)
         {
             Stopwatch waited = Stopwatch.StartNew();
 
             while (waited.Elapsed.TotalSeconds < seconds)
             {
                 yield return Read(x, y);
-                if (Shows(texture, x, y) == shows)
+                if (Shows(texture, x, y) != shows)
+                    Assert.False(hold, "stopped showing " + texture + " at " + x + "," + y + ": " + m_pixel[0]);
+                else if (!hold)
                     yield break;
-                yield return 50;
             }
 
-            Assert.Fail((shows ? "never showed " : "kept showing ") + texture + " at " + x + "," + y + ": " + m_pixel[0]);
+            Assert.True(hold, (shows ? "never showed " : "kept showing ") + texture + " at " + x + "," + y + ": " + m_pixel[0]);
         }
 
         /// <summary>Where the shape of that Special stands in the built level data.</summary>
@@ -119,11 +125,17 @@ namespace BouncyCatIsBouncy.Tests
                 xdotool.WaitForExit();
         }
 
-        /// <summary>Moves there and holds the button down a while, as Input needs.</summary>
-        public static IEnumerable<int> Click(int x, int y, int button = 1)
+        public static IEnumerable<int> Move(int x, int y)
         {
             Xdo("mousemove " + x + " " + y);
             yield return 100;
+        }
+
+        /// <summary>Moves there and holds the button down a while, as Input needs.</summary>
+        public static IEnumerable<int> Click(int x, int y, int button = 1)
+        {
+            foreach (int wait in Move(x, y))
+                yield return wait;
             Xdo("mousedown " + button);
             yield return 150;
             Xdo("mouseup " + button);
