@@ -52,6 +52,7 @@ namespace BouncyCatIsBouncy {
             m_input.AddBinding (Keys.Escape, Activity.Menu, BindingType.Primary);
             m_input.AddBinding (Keys.R, Activity.Reset, BindingType.Primary);
             m_input.AddBinding (MouseButton.RightButton, Activity.Reset, BindingType.Secondary);
+            m_input.AddBinding (Keys.F1, Activity.Help, BindingType.Primary);
 
             // The arrow keys are bound twice, to debug and editor activities, so both fire
             // together if both are polled.
@@ -118,6 +119,11 @@ namespace BouncyCatIsBouncy {
                 if (m_input.IsActivityPressed (Activity.Menu)) {
                     m_currentMenu = new PauseMenu (Content, m_spriteBatch, m_input, MainMenu);
                 }
+            }
+
+            // The help menu takes the main menu's place, with the same Start and Exit.
+            if (m_currentMenu is MainMenu && m_input.IsActivityPressed (Activity.Help)) {
+                m_currentMenu = new HelpMenu (Content, m_spriteBatch, m_input, StartCatGame, () => Exit ());
             }
 
             // Milliseconds, not seconds: every consumer below expects dt in ms.

@@ -5,10 +5,12 @@ using Microsoft.Xna.Framework.Content;
 namespace BouncyCatIsBouncy
 {
 	/// <summary>
-	/// Shows the same background and buttons as the main menu, but sets no button positions.
+	/// Shows the same background and buttons as the main menu, placed as the main menu places them.
 	/// </summary>
 	class HelpMenu : IMenu
 	{
+        const int DISTANCE_BETWEEN_BUTTONS = 125;
+
         SpriteBatch m_batch;
         Input<Activity> m_input;
 
@@ -25,6 +27,7 @@ namespace BouncyCatIsBouncy
             m_background = content.Load<Texture2D>("Menus/main-bg");
 
             m_start = new Button(content.Load<Texture2D>("Menus/btn-start"));
+            m_start.Center = new Vector2(ScreenSize.HalfWidth - DISTANCE_BETWEEN_BUTTONS, ScreenSize.Height - m_start.Height);
             m_start.OnClick += start;
             // Handlers run in the order added, so the caller's start handler runs before the menu
             // marks itself closed.
@@ -34,6 +37,7 @@ namespace BouncyCatIsBouncy
             };
 
             m_exit = new Button(content.Load<Texture2D>("Menus/btn-exit"));
+            m_exit.Center = new Vector2(ScreenSize.HalfWidth + DISTANCE_BETWEEN_BUTTONS, ScreenSize.Height - m_exit.Height);
             m_exit.OnClick += exit;
             m_exit.OnClick += () =>
             {

@@ -55,6 +55,7 @@ namespace BouncyCatIsBouncy
         Editor_Save,
         Editor_Load,
 
-        Reset
+        Reset,
+        Help
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using SerializedData;
@@ -24,6 +25,12 @@ namespace BouncyCatIsBouncy.Tests
         Point? m_wanted;
 
         public bool ScriptDone { get; private set; }
+
+        /// <summary>The open menu, which the screen alone does not tell apart.</summary>
+        public object Menu
+        {
+            get { return typeof(BaseGame).GetField("m_currentMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
+        }
 
         /// <summary>
         /// MonoGame 3.8.6 crashes the next game in the same process once an earlier one is

@@ -27,6 +27,20 @@ namespace BouncyCatIsBouncy.Tests
         }
 
         [Fact]
+        public void F1OpensTheHelpMenuWhoseStartBeginsLevelOne()
+        {
+            Assert.True(GameDriver.Play(game => new[] {
+                game.Await(MainMenu, 5, 5), GameDriver.Key("F1"), HelpIsOpen(game),
+                GameDriver.Click(515, 650), game.Await(Level1, 5, 5, seconds: 2) }).ScriptDone);
+        }
+
+        static IEnumerable<int> HelpIsOpen(GameDriver game)
+        {
+            Assert.IsType<HelpMenu>(game.Menu);
+            yield break;
+        }
+
+        [Fact]
         public void MainMenuExitQuits()
         {
             GameDriver game = GameDriver.Play(driver => new[] {
