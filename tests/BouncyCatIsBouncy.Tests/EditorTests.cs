@@ -25,9 +25,7 @@ namespace BouncyCatIsBouncy.Tests
 
         static IEnumerable<IEnumerable<int>> EditABox(GameDriver game)
         {
-            yield return game.Await("Menus/main-bg", 5, 5);
-            yield return GameDriver.Click(515, 650);
-            yield return game.Await(Level1, 5, 5, seconds: 2);
+            foreach (var step in GameTests.StartLevelOne(game)) yield return step;
 
             // Straight above the cannon, and drawn in outline with a cross at its centre.
             yield return GameDriver.Move(100, 450);

@@ -13,7 +13,7 @@ namespace BouncyCatIsBouncy.Tests
     {
         const string MainMenu = "Menus/main-bg", Level1 = "LevelData/level1-bg", Level2 = "LevelData/level2-bg";
 
-        static IEnumerable<IEnumerable<int>> StartLevelOne(GameDriver game)
+        internal static IEnumerable<IEnumerable<int>> StartLevelOne(GameDriver game)
         {
             yield return game.Await(MainMenu, 5, 5);
             yield return GameDriver.Click(515, 650);
