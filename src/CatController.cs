@@ -23,10 +23,10 @@ namespace BouncyCatIsBouncy
 		{
 			if(!m_cat.Launched)
 			{
-				if(m_input.IsActivityPressed(Activity.Launch))
+				// A cursor exactly on the cat gives no direction to launch in, so the press waits
+				// for one.
+				if(m_input.IsActivityPressed(Activity.Launch) && m_input.Cursor2DLocation != m_cat.Position)
 				{
-					// If the cursor is exactly on the cat, the delta is zero and normalizing it
-					// gives NaN.
 					m_cat.Launch(Vector2.Normalize(m_input.Cursor2DLocation - m_cat.Position));
 					// Returning here stops any track movement in the launch frame. Once launched,
 					// this controller ignores input.

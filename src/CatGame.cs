@@ -81,7 +81,10 @@ namespace BouncyCatIsBouncy {
             }
 
             if (m_input.IsActivityPressed (Activity.Reset)) {
-                // Step back so Load reloads the current level rather than the next one.
+                // Step back so Load reloads the current level rather than the next one, and drop
+                // any reload still counting down from a loss.
+                m_resetWait = RESET_WAIT_TIME;
+                m_resetting = false;
                 m_levelIndex--;
                 Load ();
             }

@@ -168,6 +168,9 @@ namespace BouncyCatIsBouncy
                     m_rbbs.Add(new RadialBB(rbbData.Radius, rbbData.Center));
                 }
 
+                // The old indices mean nothing in the new lists; FindSelectedBB sets them again.
+                m_selectedOBB = m_selectedRBB = -1;
+
                 // The simulator still holds the old shapes until the next sync.
                 m_needsSync = true;
             }

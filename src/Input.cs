@@ -163,19 +163,19 @@ namespace BouncyCatIsBouncy
 		bool AreKeyBindsUp(EnumType activity)
 		{
 			KeyBind keys = m_bindings.GetKeyBindsFromIndex(activity.GetHashCode());
-			return m_currentKeyState.IsKeyUp(keys.Primary) || m_currentKeyState.IsKeyUp(keys.Secondary);
+			return m_currentKeyState.IsKeyUp(keys.Primary) && m_currentKeyState.IsKeyUp(keys.Secondary);
 		}
 
 		bool AreMouseBindsUp(EnumType activity)
 		{
 			MouseBind mouse = m_bindings.GetMouseBindsFromIndex(activity.GetHashCode());
-			return m_currentMouseState.IsButtonUp(mouse.Primary, m_wheelDelta) || m_currentMouseState.IsButtonUp(mouse.Secondary, m_wheelDelta);
+			return m_currentMouseState.IsButtonUp(mouse.Primary, m_wheelDelta) && m_currentMouseState.IsButtonUp(mouse.Secondary, m_wheelDelta);
 		}
 
 
 		public bool IsActivityUp(EnumType activity)
 		{
-			return AreKeyBindsUp(activity) || AreMouseBindsUp(activity);
+			return AreKeyBindsUp(activity) && AreMouseBindsUp(activity);
 		}
 
 		bool IsKeyPressed(Keys key)

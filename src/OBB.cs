@@ -117,8 +117,19 @@ namespace BouncyCatIsBouncy {
             float distSquared = diff.LengthSquared ();
             float radius = other.Radius;
 
-            // Touching counts as colliding. With distance 0, when the circle center is inside the
-            // box, Normalize gets a zero vector.
+            // A circle center inside the box gives no direction, so it leaves through the nearest
+            // face: 8 along a half width of 10 is 2 from that face, for a depth of radius + 2.
+            if (distSquared == 0) {
+                float x = Vector2.Dot (other.Center - Center, m_unitX), y = Vector2.Dot (other.Center - Center, m_unitY);
+                float toFaceX = m_halfWidth - Math.Abs (x), toFaceY = m_halfHeight - Math.Abs (y);
+
+                if (toFaceX < toFaceY) {
+                    return new CollisionInfo (true, (x < 0 ? 1 : -1) * m_unitX, radius + toFaceX);
+                }
+                return new CollisionInfo (true, (y < 0 ? 1 : -1) * m_unitY, radius + toFaceY);
+            }
+
+            // Touching counts as colliding.
             if (distSquared <= radius * radius) {
                 //Normalized distance * radius = exact contact
                 Vector2 normal = Vector2.Normalize (diff);

@@ -64,13 +64,14 @@ namespace BouncyCatIsBouncy
             {
                 List<CollidingInfo> collisions = new List<CollidingInfo>();
                 m_primaryBody.Update(dt);
+                foreach (PhysicsBody body in m_bodies)
+                {
+                    body.Update(dt);
+                }
                 foreach (PhysicsGeom self in m_primaryBody.Geometry)
                 {
                     foreach (PhysicsBody body in m_bodies)
                     {
-                        // This sits inside the per-geometry loop, so each secondary updates once
-                        // per primary geometry every frame.
-                        body.Update(dt);
                         foreach (PhysicsGeom geometry in body.Geometry)
                         {
                             CollisionInfo info = geometry.BroadCollides(self);

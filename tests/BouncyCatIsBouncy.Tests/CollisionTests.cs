@@ -21,6 +21,12 @@ namespace BouncyCatIsBouncy.Tests
             Assert.Equal(0, touch.Penetration, 4);
 
             Assert.False(Box.Collides(new RadialBB(5, new Vector2(116, 100))).Collides);
+
+            // A center inside the box leaves through the nearest face, 2 away on the right.
+            CollisionInfo inside = Box.Collides(new RadialBB(5, new Vector2(108, 101)));
+            Assert.True(inside.Collides);
+            Assert.Equal(new Vector2(-1, 0), inside.Normal);
+            Assert.Equal(7, inside.Penetration, 4);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -13,6 +14,20 @@ namespace BouncyCatIsBouncy.Tests
         {
             Assert.Contains("must be an enum", Assert.Throws<ArgumentException>(() => new Input<int>()).Message);
             Assert.Contains("at least one entry", Assert.Throws<ArgumentException>(() => new Input<NoActivities>()).Message);
+        }
+
+        [Fact]
+        public void HeldPrimaryKeyIsDownAndNotUp()
+        {
+            Input<Activity> input = new Input<Activity>();
+            input.AddBinding(Keys.Left, Activity.Debug_Left, BindingType.Primary);
+            // What Update reads from a keyboard on which Left is held.
+            typeof(Input<Activity>).GetField("m_currentKeyState", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(input, new KeyboardState(Keys.Left));
+
+            Assert.True(input.IsActivityDown(Activity.Debug_Left));
+            Assert.False(input.IsActivityUp(Activity.Debug_Left));
+            Assert.True(input.IsActivityUp(Activity.Debug_Right));
         }
 
         [Fact]

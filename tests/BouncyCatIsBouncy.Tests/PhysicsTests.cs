@@ -49,6 +49,17 @@ namespace BouncyCatIsBouncy.Tests
         }
 
         [Fact]
+        public void SecondariesStepOnceWhateverThePrimaryGeometryCount()
+        {
+            new PhysicsGeom(m_ball, new RadialBB(10));
+            m_wall.ApplyImpulse(Vector2.UnitY);
+
+            m_physics.Update(1);
+
+            Assert.Equal(new Vector2(15, 1), m_wall.Position);
+        }
+
+        [Fact]
         public void OnCollisionFiresOncePerRunOfTouchingSteps()
         {
             PhysicsBody body = new PhysicsBody();
