@@ -113,32 +113,32 @@ namespace BouncyCatIsBouncy
 		{
 			// For an int-based enum the hash code is its numeric value, which is used as the
 			// binding slot.
-			int descriptionToInt = activity.GetHashCode();
+			int index = activity.GetHashCode();
 			// Binding again to the same slot overwrites the old binding. BindingType values other
 			// than Primary and Secondary are ignored.
 			switch(type)
 			{
 				case BindingType.Primary:
-					m_bindings.AddPrimaryKeyBinding(key, descriptionToInt);
+					m_bindings.AddPrimaryKeyBinding(key, index);
 					break;
 
 				case BindingType.Secondary:
-					m_bindings.AddSecondaryKeyBinding(key, descriptionToInt);
+					m_bindings.AddSecondaryKeyBinding(key, index);
 					break;
 			}
 		}
 
 		public void AddBinding(MouseButton button, EnumType activity, BindingType type)
 		{
-			int descriptionToInt = activity.GetHashCode();
+			int index = activity.GetHashCode();
 			switch(type)
 			{
 				case BindingType.Primary:
-					m_bindings.AddPrimaryMouseBinding(button, descriptionToInt);
+					m_bindings.AddPrimaryMouseBinding(button, index);
 					break;
 
 				case BindingType.Secondary:
-					m_bindings.AddSecondaryMouseBinding(button, descriptionToInt);
+					m_bindings.AddSecondaryMouseBinding(button, index);
 					break;
 			}
 		}

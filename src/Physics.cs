@@ -41,18 +41,18 @@ namespace BouncyCatIsBouncy
         /// </summary>
         private void ResolveCollisions(List<CollidingInfo> collisions)
         {
-            foreach (var collison in collisions)
+            foreach (var collision in collisions)
             {
-                if (m_primaryBody.CollisionResponseEnable && collison.Body.CollisionResponseEnable)
+                if (m_primaryBody.CollisionResponseEnable && collision.Body.CollisionResponseEnable)
                 {
-                    m_primaryBody.Position -= m_primaryBody.Velocity * collison.Penetration;
-                    m_primaryBody.Velocity = Vector2.Reflect(m_primaryBody.Velocity, collison.Normal);
-                    m_primaryBody.Position += m_primaryBody.Velocity * collison.Penetration;
+                    m_primaryBody.Position -= m_primaryBody.Velocity * collision.Penetration;
+                    m_primaryBody.Velocity = Vector2.Reflect(m_primaryBody.Velocity, collision.Normal);
+                    m_primaryBody.Position += m_primaryBody.Velocity * collision.Penetration;
                     // Example: restitutions 0.8 and 0.5 keep 40% of speed after each bounce.
-                    m_primaryBody.Velocity *= collison.Body.CoeffRestitution * m_primaryBody.CoeffRestitution;
+                    m_primaryBody.Velocity *= collision.Body.CoeffRestitution * m_primaryBody.CoeffRestitution;
                 }
-                collison.Body.Collision(m_primaryBody);
-                m_primaryBody.Collision(collison.Body);
+                collision.Body.Collision(m_primaryBody);
+                m_primaryBody.Collision(collision.Body);
             }
             
         }

@@ -10,7 +10,7 @@ namespace BouncyCatIsBouncy
 			body.Position = box.Center;
 
 			// The geom attaches itself to the body in its constructor, so the unused instance is
-			// intentional. The circle is boxed, so later changes to the caller's copy do not reach
+			// intentional. The OBB is boxed, so later changes to the caller's copy do not reach
 			// it.
 			new PhysicsGeom(body, box);
 			simulator.Add(body);

@@ -7,7 +7,7 @@ namespace BouncyCatIsBouncy.Debugging
     {
 
         static LineBrush s_brush = new LineBrush(1, Color.White);
-        static bool loaded = false;
+        static bool s_loaded = false;
 
         /// <summary>
         /// Calls are compiled out of non-DEBUG builds, arguments included.
@@ -16,10 +16,10 @@ namespace BouncyCatIsBouncy.Debugging
         public static void Draw(SpriteBatch batch, Vector2 start, Vector2 end, Color color)
         {
             // The brush needs a GraphicsDevice, so it is loaded lazily on the first draw.
-            if (!loaded)
+            if (!s_loaded)
             {
                 s_brush.Load(batch.GraphicsDevice);
-                loaded = true;
+                s_loaded = true;
             }
 
             s_brush.Color = color;

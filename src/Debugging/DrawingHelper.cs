@@ -4,10 +4,10 @@ using Microsoft.Xna.Framework.Graphics;
 namespace BouncyCatIsBouncy.Debugging {
     static class DrawingHelper {
         //For drawing the path 
-        public static Texture2D CreateLineTexture (GraphicsDevice graphicss, int lineThickness, Color color) {
+        public static Texture2D CreateLineTexture (GraphicsDevice graphics, int lineThickness, Color color) {
             // The texture is two pixels wide with one transparent row at the top and bottom, so
             // lineThickness opaque rows sit between them.
-            Texture2D lineTexture = new Texture2D (graphicss, 2/*Always 2*/, lineThickness + 2, false, SurfaceFormat.Color);
+            Texture2D lineTexture = new Texture2D (graphics, 2/*Always 2*/, lineThickness + 2, false, SurfaceFormat.Color);
             // Two columns times the height: a thickness of 3 gives 10 pixels.
             int length = 2 * (lineThickness + 2);
 

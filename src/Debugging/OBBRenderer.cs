@@ -81,16 +81,16 @@ namespace BouncyCatIsBouncy.Debugging
 			float radians = boundingBox.Rotation;
 
 
-			Vector2 leftTop = RotateVector(new Vector2(x, -y), radians);
-			Vector2 rightTop = RotateVector(new Vector2(-x, -y), radians);
-			Vector2 rightBottom = RotateVector(new Vector2(-x, y), radians);
-			Vector2 leftBottom = RotateVector(new Vector2(x, y), radians);
+			Vector2 rightTop = RotateVector(new Vector2(x, -y), radians);
+			Vector2 leftTop = RotateVector(new Vector2(-x, -y), radians);
+			Vector2 leftBottom = RotateVector(new Vector2(-x, y), radians);
+			Vector2 rightBottom = RotateVector(new Vector2(x, y), radians);
 
 
-			s_brush.Draw(spriteBatch, boundingBox.Center + leftTop, boundingBox.Center + rightTop);
-			s_brush.Draw(spriteBatch, boundingBox.Center + rightTop, boundingBox.Center + rightBottom);
-			s_brush.Draw(spriteBatch, boundingBox.Center + rightBottom, boundingBox.Center + leftBottom);
-			s_brush.Draw(spriteBatch, boundingBox.Center + leftBottom, boundingBox.Center + leftTop);
+			s_brush.Draw(spriteBatch, boundingBox.Center + rightTop, boundingBox.Center + leftTop);
+			s_brush.Draw(spriteBatch, boundingBox.Center + leftTop, boundingBox.Center + leftBottom);
+			s_brush.Draw(spriteBatch, boundingBox.Center + leftBottom, boundingBox.Center + rightBottom);
+			s_brush.Draw(spriteBatch, boundingBox.Center + rightBottom, boundingBox.Center + rightTop);
 		}
 	}
 }
