@@ -140,7 +140,7 @@ namespace BouncyCatIsBouncy
             // Indented output keeps the file readable for manual editing of Sound, Solid and
             // Special.
             using (XmlWriter writer = XmlWriter.Create("LevelData.xml", settings))
-                Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate.IntermediateSerializer.Serialize(writer, data, null);
+                IntermediateSerializer.Serialize(writer, data, null);
             
         }
 
@@ -152,9 +152,7 @@ namespace BouncyCatIsBouncy
         {
             using (XmlReader reader = XmlReader.Create("LevelData.xml"))
             {
-                LevelData data = 
-                    Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate.
-                    IntermediateSerializer.Deserialize<LevelData>(reader, null);
+                LevelData data = IntermediateSerializer.Deserialize<LevelData>(reader, null);
                 
                 m_obbs.Clear();
                 foreach (OBBData obbData in data.OBBs)

@@ -11,7 +11,7 @@ namespace BouncyCatIsBouncy
 {
     class Level
     {
-        System.Random rand = new Random();
+        Random m_rand = new Random();
         public delegate void LevelHandler();
         public event LevelHandler OnWin;
         public event LevelHandler OnLose;
@@ -40,8 +40,7 @@ namespace BouncyCatIsBouncy
             manager.AddObject(controller);
 
             LevelData data = content.Load<LevelData>(level + "-data");
-            Random rand = new Random();
-            foreach (SerializedData.OBBData obb in data.OBBs)
+            foreach (OBBData obb in data.OBBs)
             {
                 PhysicsBody body = SolidArea.Create(physics, new OBB(obb.Width, obb.Height, obb.Rotation, obb.Center));
                 
@@ -51,7 +50,7 @@ namespace BouncyCatIsBouncy
                     SoundEffect sound = content.Load<SoundEffect>(obb.Sound);
                     body.OnCollision += (PhysicsBody unused) =>
                         {
-                            sound.Play(0.25f, (float)rand.NextDouble() / 2, 0);
+                            sound.Play(0.25f, (float)m_rand.NextDouble() / 2, 0);
                         };
                 }
 
@@ -61,7 +60,7 @@ namespace BouncyCatIsBouncy
                 HandleSpecialCases(body, manager, batch, obb.Special);
             }
 
-            foreach (SerializedData.RadialBBData radial in data.RBBs)
+            foreach (RadialBBData radial in data.RBBs)
             {
                 PhysicsBody body = SolidArea.Create(physics, new RadialBB(radial.Radius, radial.Center));
 
@@ -70,7 +69,7 @@ namespace BouncyCatIsBouncy
                     SoundEffect sound = content.Load<SoundEffect>(radial.Sound);
                     body.OnCollision += (PhysicsBody unused) =>
                     {
-                        sound.Play(0.25f, (float)rand.NextDouble() / 2, 0);
+                        sound.Play(0.25f, (float)m_rand.NextDouble() / 2, 0);
                     };
                 }
 
@@ -105,7 +104,7 @@ namespace BouncyCatIsBouncy
                     break;
                 case "Pigeon":
                     // The pigeon's third argument is random in [0, 570).
-                    manager.AddDynamicObject(new Pigeon(batch, body, (float)rand.NextDouble() * 570));
+                    manager.AddDynamicObject(new Pigeon(batch, body, (float)m_rand.NextDouble() * 570));
                     break;
                 case "Chandelier":
                     manager.AddDynamicObject(new Chandelier(batch, body));

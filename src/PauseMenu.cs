@@ -49,7 +49,7 @@ namespace BouncyCatIsBouncy
         public void Draw()
         {
             // Alpha 200 of 255 leaves the paused game faintly visible behind the background.
-            m_batch.Draw(m_background, Vector2.Zero, new Color(Color.White, (byte)200));
+            m_batch.Draw(m_background, Vector2.Zero, new Color(Color.White, 200));
             m_resume.Draw(m_batch);
             m_main.Draw(m_batch);
         }
