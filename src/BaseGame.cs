@@ -35,9 +35,9 @@ namespace BouncyCatIsBouncy {
             IsMouseVisible = true;
             Content.RootDirectory = "Content";
 
-            // Must match ScreenSize, which the game uses to stretch the level background.
-            m_graphics.PreferredBackBufferHeight = 720;
-            m_graphics.PreferredBackBufferWidth = 1280;
+            // The game also stretches the level background to ScreenSize.
+            m_graphics.PreferredBackBufferHeight = (int)ScreenSize.Height;
+            m_graphics.PreferredBackBufferWidth = (int)ScreenSize.Width;
 
             // Fixed step of 10 ms, so the dt values passed down are about 10 and all
             // per-millisecond tuning in the physics and animation depends on it.

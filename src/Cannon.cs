@@ -31,7 +31,7 @@ namespace BouncyCatIsBouncy {
         public void PointAt (Vector2 point) {
             // Adds a quarter turn because the sprite points up at zero rotation while Atan2
             // measures from +X. A cursor straight right gives π/2.
-            m_animation.Rotation = (float)Math.Atan2 (point.Y - m_position.Y, point.X - m_position.X) + (float)(Math.PI / 2);
+            m_animation.Rotation = (float)Math.Atan2 (point.Y - m_position.Y, point.X - m_position.X) + MathHelper.PiOver2;
         }
 
         public void Draw () {

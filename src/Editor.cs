@@ -208,8 +208,8 @@ namespace BouncyCatIsBouncy
         {
             // Each wall is 30 thick and centred 15 outside the screen edge, so its inner face lies
             // exactly on the edge. Example: the left wall spans x from -30 to 0.
-            CreateWallIfNotExists(30, ScreenSize.Height, 0, new Vector2(-15, ScreenSize.Height / 2)); 
-            CreateWallIfNotExists(30, ScreenSize.Height, 0, new Vector2(ScreenSize.Width + 15, ScreenSize.Height / 2));
+            CreateWallIfNotExists(30, ScreenSize.Height, 0, new Vector2(-15, ScreenSize.HalfHeight)); 
+            CreateWallIfNotExists(30, ScreenSize.Height, 0, new Vector2(ScreenSize.Width + 15, ScreenSize.HalfHeight));
             CreateWallIfNotExists(ScreenSize.Width , 30, 0, new Vector2(ScreenSize.HalfWidth, ScreenSize.Height + 15));
             CreateWallIfNotExists(ScreenSize.Width, 30, 0, new Vector2(ScreenSize.HalfWidth, -15));
         }

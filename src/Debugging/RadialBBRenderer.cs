@@ -19,7 +19,7 @@ namespace BouncyCatIsBouncy.Debugging
         private static void Init(GraphicsDevice device)
         {
             // Initialize the circle texture
-            s_radialTexture = DrawingHelper.CreateCircleTexture(device, 100, 3, Color.Blue);
+            s_radialTexture = DrawingHelper.CreateCircleTexture(device, (int)RADIUS, 3, Color.Blue);
 
             s_brush = new LineBrush(2, Color.Blue);
             s_brush.Load(device);
